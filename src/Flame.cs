@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class Flame : MonoBehaviour
+{
+    [SerializeField]
+    private float offset;
+    public void Start()
+    {
+        GetComponent<Animator>().SetFloat("offset", offset * 0.125f);
+    }
+}
