@@ -7,7 +7,7 @@ using UnityEngine.UI;
 
 public static class Game
 {
-    public static GameObject player, flame, canvas, buttons, spawner, asteroid, windMaker;
+    public static GameObject player, flame, canvas, buttons, spawner;
     static int frames, heard, sparks;
 
     public static void Main()
@@ -30,7 +30,8 @@ public static class Game
             }
             else if (words.Length == 3)
             {
-                Play(float.Parse(words[0], CultureInfo.InvariantCulture), float.Parse(words[1], CultureInfo.InvariantCulture), float.Parse(words[2], CultureInfo.InvariantCulture));
+                float[] numbers = words.Select(word => float.Parse(word, CultureInfo.InvariantCulture)).ToArray();
+                Play(numbers[0], numbers[1], numbers[2]);
             }
         }
     }
@@ -75,7 +76,7 @@ public static class Game
         System.Console.WriteLine("loaded scene " + scene);
         heard = sparks = 0;
 
-        player = Make("player", Vector3.zero, null);
+        player = Make("player");
         player.tag = "Player";
         player.layer = 9;
         Add<Rigidbody>(player);
@@ -92,28 +93,28 @@ public static class Game
         }
         Add<PlayerMovement>(player, "flames", Add<MakeFlamesGonzo>(flames), "boostMask", new LayerMask { value = 1 << 8 },
             "solarPower", 120f, "solarCurve", AnimationCurve.Linear(0, 1, 1, 0), "maxSolarSpeed", 6f,
-            "thrusterSpeed", 300f, "thrusterCurve", AnimationCurve.Linear(0, 1, 1, 0), "maxThrusterSpeed", 20f, "rotsSpeed", 1f);
+            "thrusterSpeed", 300f, "thrusterCurve", AnimationCurve.Linear(0, 1, 1, 0), "maxThrusterSpeed", 20f);
         Add<PlayerDrag>(player, "headingDrag", 3f, "headingCorrection", 2f);
         Add<Scoring>(player);
-        canvas = Make("canvas", Vector3.zero, null);
+        canvas = Make("canvas");
         Add<GameplayHandler>(player, "canvas", canvas, "winT", Label("You outran your best run!"), "winS", Label(""),
             "loseT", Label("The wave got you."), "loseS", Label(""));
         canvas.SetActive(false);
 
-        Add<SolarSource>(Make("sun", new Vector3(-1000, 0, -300), null), "player", player.transform);
-        GameObject rig = Make("cameraRig", Vector3.zero, null);
-        GameObject rigTarget = Make("rigTarget", Vector3.zero, null);
-        Add<CameraRigFollow>(rig, "player", player.transform, "rotTarget", rigTarget.transform, "rotSpeed", 2f);
-        Add<RigTargetBehavior>(rigTarget, "player", player.transform, "cameraRig", rig.transform, "speed", 2f);
+        Add<SolarSource>(Make("sun", new Vector3(-1000, 0, -300)), "player", player.transform);
+        GameObject rig = Make("cameraRig");
+        GameObject rigTarget = Make("rigTarget");
+        Add<CameraRigFollow>(rig, "player", player.transform, "rotTarget", rigTarget.transform);
+        Add<RigTargetBehavior>(rigTarget, "player", player.transform, "cameraRig", rig.transform);
         Add<pointAt>(Make("camera", new Vector3(0, 4, -12), rig.transform), "player", player.transform);
-        Add<Rotater>(Make("planet", new Vector3(300, -100, 900), null));
-        Add<inputDebug>(Make("inputDebug", Vector3.zero, null));
+        Add<Rotater>(Make("planet", new Vector3(300, -100, 900)));
+        Add<inputDebug>(Make("inputDebug"));
         for (int i = 0; i < 20; i++)
         {
-            Add<StarBehavior>(Make("star", new Vector3(Random.Range(-25f, 25f), Random.Range(-25f, 25f), Random.Range(-25f, 25f)), null), "player", player.transform);
+            Add<StarBehavior>(Make("star", new Vector3(Random.Range(-25f, 25f), Random.Range(-25f, 25f), Random.Range(-25f, 25f))), "player", player.transform);
         }
 
-        asteroid = Make("asteroid", Vector3.zero, null);
+        GameObject asteroid = Make("asteroid");
         Engine.roots.Remove(asteroid);
         asteroid.tag = "Rock";
         Mesh rock = new Mesh { name = "rock" };
@@ -121,12 +122,12 @@ public static class Game
         Add<BoxCollider>(asteroid, "size", new Vector3(6, 6, 6), "isTrigger", true);
         Add<DestroyOldSpawns>(asteroid, "cutoff", 20f);
 
-        GameObject wind = Make("wind", Vector3.zero, null);
+        GameObject wind = Make("wind");
         Engine.roots.Remove(wind);
         wind.layer = 8;
         Add<CapsuleCollider>(wind, "height", 10f, "radius", 5f, "center", new Vector3(0, 0, 5), "isTrigger", true);
         Add<WindTunnel>(wind, "playerMask", new LayerMask { value = 1 << 9 }, "clip", new AudioClip { name = "wind" });
-        windMaker = Make("windMaker", Vector3.zero, null);
+        GameObject windMaker = Make("windMaker");
         Engine.roots.Remove(windMaker);
         Add<WindCreator>(windMaker, "segments", 4, "windpeice", wind);
         Add<DestroyOldSpawns>(windMaker, "cutoff", 60f);
@@ -137,22 +138,22 @@ public static class Game
         Add<AsteroidSpawner>(spawner, "asteroid", asteroid);
         Add<BoostSpawner>(spawner, "windMaker", windMaker);
 
-        GameObject wave = Make("wave", new Vector3(0, 0, -80), null);
+        GameObject wave = Make("wave", new Vector3(0, 0, -80));
         Add<WaveBehave>(wave, "player", player.transform, "speed", 16f);
         Add<BoxCollider>(wave, "size", new Vector3(20, 10, 1), "isTrigger", true);
-        buttons = Make("buttons", Vector3.zero, null);
+        buttons = Make("buttons");
         Add<Buttonscript>(buttons);
     }
 
     static GameObject Label(string text)
     {
-        GameObject label = Make("text", Vector3.zero, canvas.transform);
+        GameObject label = Make("text", default, canvas.transform);
         Add<Text>(label, "text", text);
         label.SetActive(false);
         return label;
     }
 
-    static GameObject Make(string name, Vector3 position, Transform parent)
+    static GameObject Make(string name, Vector3 position = default, Transform parent = null)
     {
         GameObject made = new GameObject(name);
         made.transform.parent = parent;
