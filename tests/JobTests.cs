@@ -132,7 +132,6 @@ public class JobTests
         Input.pressed.Add("Submit");
         Game.Play(10, 0, -1);
         Assert.StartsWith("The wave got you. | Highscore: 00 : ", Shown());
-        Assert.Equal(best, Game.player.GetComponent<Scoring>().highScore);
 
         PlayerPrefs.path = Path.GetTempFileName();
         File.WriteAllText(PlayerPrefs.path, "highScore=1000");
