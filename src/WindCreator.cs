@@ -8,16 +8,16 @@ public class WindCreator : MonoBehaviour
     public float tilt;
     [SerializeField]
     private GameObject windpeice;
-    private GameObject firstBlood;
+    private GameObject firstPiece;
 
     [ContextMenu("CreateWind")]
     public void CreateWind()
     {
-        DestroyImmediate(firstBlood);
+        DestroyImmediate(firstPiece);
         GameObject currentPeice = Instantiate(windpeice, GetComponent<Transform>());
         currentPeice.GetComponent<Transform>().localPosition = Vector3.zero;
         currentPeice.GetComponent<Transform>().localRotation = Quaternion.Euler(Vector3.zero);
-        firstBlood = currentPeice;
+        firstPiece = currentPeice;
         for(int i = 0; i < segments; i++)
         {
             currentPeice = Instantiate(windpeice, currentPeice.GetComponent<Transform>());

@@ -10,7 +10,7 @@ public class WindTunnel : MonoBehaviour
 
     [SerializeField]
     private AudioClip clip;
-    private bool thing;
+    private bool clipPlayed;
 
     // Start is called before the first frame update
     void Start()
@@ -27,10 +27,10 @@ public class WindTunnel : MonoBehaviour
         if(Physics.CheckCapsule(thisTF.position, thisTF.position+thisTF.forward*col.height, col.radius, playerMask))
         {
             sail.AddSpeed(thisTF.forward);
-            if (!thing)
+            if (!clipPlayed)
             {
                 sail.GetComponent<AudioSource>().PlayOneShot(clip, 1f);
-                thing = true;
+                clipPlayed = true;
             }
         }
     }
