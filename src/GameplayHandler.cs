@@ -36,18 +36,18 @@ public class GameplayHandler : MonoBehaviour
             canvas.SetActive(true);
             winS.SetActive(true);
             winT.SetActive(true);
-            winS.GetComponent<UnityEngine.UI.Text>().text = "New Highscore!!! : "+Formatioso(currentTime);
+            winS.GetComponent<UnityEngine.UI.Text>().text = "New Highscore!!! : "+FormatTime(currentTime);
         }
         else
         {
             canvas.SetActive(true);
             loseS.SetActive(true);
             loseT.SetActive(true);
-            loseS.GetComponent<UnityEngine.UI.Text>().text = "Highscore: "+Formatioso(GetComponent<Scoring>().highScore);
+            loseS.GetComponent<UnityEngine.UI.Text>().text = "Highscore: "+FormatTime(GetComponent<Scoring>().highScore);
         }
     }
 
-    string Formatioso(float time)
+    string FormatTime(float time)
     {
         float minutes = Mathf.Floor(time/60);
         float seconds = Mathf.Floor(time % 60);
