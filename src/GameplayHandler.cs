@@ -36,14 +36,14 @@ public class GameplayHandler : MonoBehaviour
             canvas.SetActive(true);
             winS.SetActive(true);
             winT.SetActive(true);
-            winS.GetComponent<UnityEngine.UI.Text>().text = "New Highscore!!! : "+FormatTime(currentTime);
+            winS.GetComponent<Text>().text = "New Highscore!!! : "+FormatTime(currentTime);
         }
         else
         {
             canvas.SetActive(true);
             loseS.SetActive(true);
             loseT.SetActive(true);
-            loseS.GetComponent<UnityEngine.UI.Text>().text = "Highscore: "+FormatTime(GetComponent<Scoring>().highScore);
+            loseS.GetComponent<Text>().text = "Highscore: "+FormatTime(GetComponent<Scoring>().highScore);
         }
     }
 
