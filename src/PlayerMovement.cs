@@ -58,7 +58,7 @@ public class PlayerMovement : MonoBehaviour
         
         if(inputs.y > -0.01f)
         {
-            thisRB.AddForce(thisTF.forward*1*Time.deltaTime*thrusterSpeed*thrustersScale);
+            thisRB.AddForce(thisTF.forward*Time.deltaTime*thrusterSpeed*thrustersScale);
         }
         
 
