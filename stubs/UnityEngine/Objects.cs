@@ -31,9 +31,9 @@ public class Object
         return copy;
     }
 
-    public static void Destroy(Object thing) => Engine.doomed.Add((GameObject)thing);
+    public static void Destroy(Object obj) => Engine.doomed.Add((GameObject)obj);
 
-    public static void DestroyImmediate(Object thing) => (thing as GameObject)?.transform.Detach();
+    public static void DestroyImmediate(Object obj) => (obj as GameObject)?.transform.Detach();
 
     internal Object Clone() => (Object)MemberwiseClone();
 }
