@@ -5,9 +5,9 @@ using UnityEngine.UI;
 using Xunit;
 
 // One class, so the tests of the static engine run one after another.
-public class JobTests
+public class SceneTests
 {
-    public JobTests()
+    public SceneTests()
     {
         PlayerPrefs.path = Path.GetTempFileName();
         Random.InitState(1);
